@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; class name differs from the file name White.
+/// </summary>
+public class FadeToWhite : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    
+}

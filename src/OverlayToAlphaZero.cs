@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class OverlayToAlphaZero : MonoBehaviour
+{
+    private SpriteRenderer startOverlaySpriteRenderer;
+
+    void FadeToAlphaZero()
+    {
+        // Each call drops alpha by 0.01 and forces the colour to black.
+        startOverlaySpriteRenderer.color = new Color(0, 0, 0, startOverlaySpriteRenderer.color.a - 0.01f);
+       
+      
+    }
+
+   
+    void Awake()
+    {
+         startOverlaySpriteRenderer = GameObject.Find("StartOverlay").GetComponent<SpriteRenderer>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Alpha is compared exactly with 0, and each frame that test passes registers another
+        // repeating call.
+        if( startOverlaySpriteRenderer.color.a != 0) {
+            InvokeRepeating("FadeToAlphaZero", 0.1f, 4f);
+        }  
+        
+    }
+}
