@@ -21,10 +21,11 @@ public class OverlayToAlphaZero : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Alpha is compared exactly with 0, and each frame that test passes registers another
-        // repeating call.
-        if( startOverlaySpriteRenderer.color.a != 0) {
+        // Each frame above alpha 0 registers another repeating call; at 0 they are all cancelled.
+        if( startOverlaySpriteRenderer.color.a > 0) {
             InvokeRepeating("FadeToAlphaZero", 0.1f, 4f);
+        } else {
+            CancelInvoke("FadeToAlphaZero");
         }  
         
     }

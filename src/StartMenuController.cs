@@ -28,9 +28,11 @@ public class StartMenuController : MonoBehaviour
 
    public void Update()
     {
-        // Exact comparison with 1; each frame it passes adds another repeating call.
-        if( startText.color.a != 1 && menuText.color.a != 1) {
+        // Each frame below alpha 1 adds another repeating call; at 1 they are all cancelled.
+        if( startText.color.a < 1 && menuText.color.a < 1) {
             InvokeRepeating("FadeToAlphaOne", 0f, 3f);
+        } else {
+            CancelInvoke("FadeToAlphaOne");
         }
         
        

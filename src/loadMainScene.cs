@@ -25,9 +25,11 @@ public class loadMainScene : MonoBehaviour
     }
      public void Update()
     {
-        // Exact comparison with 1; each passing frame adds another repeating call.
-        if( poemText.color.a != 1 && loadingText.color.a != 1) {
+        // Each frame below alpha 1 adds another repeating call; at 1 they are all cancelled.
+        if( poemText.color.a < 1 && loadingText.color.a < 1) {
             InvokeRepeating("FadeToAlphaOne", 0f, 3f);
+        } else {
+            CancelInvoke("FadeToAlphaOne");
         }
         
        

@@ -110,6 +110,10 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invoke(this, methodName, repeatRate) { due = Time.fixedTime + time });
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.target == this && i.method == methodName);
+
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+
         public void StartCoroutine(IEnumerator routine)
         {
             if (routine.MoveNext())

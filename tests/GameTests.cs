@@ -50,6 +50,8 @@ public class GameTests
             Assert.Equal((1f, 1f, 1f), (color.r, color.g, color.b));
             Assert.InRange(color.a, 0.45f, 0.55f);
         }
+        Frames(200);
+        Assert.All(names, name => Assert.InRange(Find<Text>(name).color.a, 1f, 1.02f));
     }
 
     [Theory]
@@ -81,6 +83,8 @@ public class GameTests
         var color = Find<SpriteRenderer>("StartOverlay").color;
         Assert.Equal((0f, 0f, 0f), (color.r, color.g, color.b));
         Assert.True(color.a <= 0);
+        Frames(200);
+        Assert.InRange(Find<SpriteRenderer>("StartOverlay").color.a, -0.02f, 0f);
     }
 
     [Fact]
