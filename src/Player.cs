@@ -93,17 +93,15 @@ public class Player : MonoBehaviour
         }
 
         distance += velocity.x * Time.fixedDeltaTime;
-        // The fade starts on every physics step while floored distance equals 6850, so it may
-        // register more than once.
-        if(Mathf.FloorToInt(distance) == 6850)
+        // The fade starts once, on the first physics step at or past distance 6850.
+        if(Mathf.FloorToInt(distance) >= 6850 && !IsInvoking("FadeToBlack"))
         {
             InvokeRepeating("FadeToBlack", 1f, 0.1f);
             StartCoroutine(FadeAudioSource.StartFade(music, 10, 0));
             
         }
-        // At floored distance 6980 the End scene loads; a step that skips this value never
-        // triggers it.
-        if(Mathf.FloorToInt(distance) == 6980)
+        // At or past distance 6980 the End scene loads.
+        if(Mathf.FloorToInt(distance) >= 6980)
         {
             SceneManager.LoadScene("End");
             

@@ -138,17 +138,19 @@ public class GameTests
         Assert.True(player.velocity.y < player.jumpVelocity - 1);
     }
 
-    [Fact]
-    public void RunEndsWithAFadeAndTheEndScene()
+    [Theory]
+    [InlineData(10)] // several physics steps at distance 6850
+    [InlineData(100)] // two units a step, past 6850 and 6980
+    public void RunEndsWithAFadeAndTheEndScene(float speed)
     {
         Engine.Load(1);
         var player = Find<Player>("Player");
         var square = Find<SpriteRenderer>("Square");
         var sprite = Find<SpriteRenderer>("Player");
-        player.velocity.x = 30;
+        player.velocity.x = player.maxXVelocity = speed;
         player.distance = 6849.9f;
-        Frames(100);
-        Assert.True(square.color.a > 0);
+        Frames(60);
+        Assert.InRange(square.color.a, 0.01f, 0.03f);
         Assert.Equal((0f, 0f, 0f), (sprite.color.r, sprite.color.g, sprite.color.b));
         Assert.InRange(player.music.volume, 0.5f, 0.95f);
         player.distance = 6979.9f;
