@@ -27,8 +27,7 @@ public class UpAndDown : MonoBehaviour
     {
        float factor = player.velocity.x / (depth * 5);
         Vector2 position = transform.position;
-        // Uses the fixed timestep inside Update, so drift speed follows frame rate.
-        position.x -= factor * Time.fixedDeltaTime;
+        position.x -= factor * Time.deltaTime;
 
         // Adds the sine offset each frame to the current position, so it accumulates instead of
         // oscillating around a base.
