@@ -40,10 +40,9 @@ public class Player : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Local distance shadows the run-distance field; it measures height above ground.
-        float distance = Mathf.Abs(transform.position.y - groundHeight);
+        float heightAboveGround = Mathf.Abs(transform.position.y - groundHeight);
         // A jump is allowed near the ground even when isGrounded is false.
-        if(isGrounded || distance <= jumpGroundThreshold)
+        if(isGrounded || heightAboveGround <= jumpGroundThreshold)
         {
             if(Input.GetKeyDown(KeyCode.Space))
             {
