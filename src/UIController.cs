@@ -14,8 +14,6 @@ public class UIController : MonoBehaviour
 
     void Update()
     { 
-        // Value is computed but not used.
-        int distanceInt = Mathf.FloorToInt(player.distance);
         if(Input.GetKeyDown(KeyCode.X))
         {
             print("Quit");
