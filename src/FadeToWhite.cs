@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty behaviour; class name differs from the file name White.
+/// Empty behaviour.
 /// </summary>
 public class FadeToWhite : MonoBehaviour
 {
