@@ -5,13 +5,6 @@ using UnityEngine;
 /// </summary>
 public class UIController : MonoBehaviour
 {
-    private Player player;
-
-    void Awake()
-    {
-        player = GameObject.Find("Player").GetComponent<Player>();
-    }
-
     void Update()
     { 
         if(Input.GetKeyDown(KeyCode.X))
